@@ -11,6 +11,7 @@ public class PlayerMovement : MonoBehaviour
     [SerializeField] float maxVelocity = 1f;
     SpriteRenderer sr;
     bool isPlayerDead;
+    InputActions inputActions;
 
     public delegate void PlayerDied();
     public static event PlayerDied playerDied;
@@ -20,6 +21,11 @@ public class PlayerMovement : MonoBehaviour
         Resume();
     }
 
+    void OnDisable()
+    {
+        inputActions.PlayerControls.Disable();
+    }
+
     private void Awake()
     {
         myBody = GetComponent<Rigidbody2D>();
@@ -27,7 +33,7 @@ public class PlayerMovement : MonoBehaviour
         sr = GetComponent<SpriteRenderer>();
         isPlayerDead = false;
 
-        InputActions inputActions = new InputActions();
+        inputActions = new InputActions();
         
         inputActions.PlayerControls.Jump.performed += Flap;
         inputActions.PlayerControls.Restart.performed += Restart;
