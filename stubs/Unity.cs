@@ -196,7 +196,7 @@ public static class Engine
         }
     }
 
-    public static void Send(List<Component> components, string message, params object[] args)
+    public static void Send(IEnumerable<Component> components, string message, params object[] args)
     {
         foreach (Component component in components.ToList())
             component.GetType().GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(component, args);
@@ -218,7 +218,7 @@ public static class Engine
         }
     }
 
-    static List<Component> Components() => objects.SelectMany(o => o.components).ToList();
+    static IEnumerable<Component> Components() => objects.SelectMany(o => o.components);
 
     static void Collide()
     {
