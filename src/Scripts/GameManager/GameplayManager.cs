@@ -32,7 +32,7 @@ public class GameplayManager : MonoBehaviour
     {
         if (scene.name == "Gameplay")
         {
-            GameObject playerhere = Instantiate(player, new Vector2(1.3363335f, -2.5844202f), Quaternion.identity);
+            Instantiate(player, new Vector2(1.3363335f, -2.5844202f), Quaternion.identity);
             Debug.Log("Player spawned");
         }
     }

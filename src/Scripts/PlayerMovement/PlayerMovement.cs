@@ -109,7 +109,6 @@ public class PlayerMovement : MonoBehaviour
     }
     void CapSpeed()
     {
-        float currentSpeed = myBody.velocity.magnitude;
         if (myBody.velocity.magnitude > maxVelocity)
         {
             myBody.velocity = Vector2.ClampMagnitude(myBody.velocity, maxVelocity); 
